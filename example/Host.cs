@@ -13,10 +13,11 @@ public static class Host
     {
         var words = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries).ToList();
         var frames = 1;
-        if (words.Count > 0 && int.TryParse(words[^1], out frames))
+        if (words.Count > 0 && int.TryParse(words[^1], out var count))
+        {
+            frames = count;
             words.RemoveAt(words.Count - 1);
-        else
-            frames = 1;
+        }
         Input.axes.Clear();
         foreach (var word in words)
         {
