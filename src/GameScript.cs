@@ -32,8 +32,8 @@ public class GameScript : MonoBehaviour {
     {
         float distance;
         float closest = 0;
-        // With one player down the camera frames only the survivor, whose x stands in for both
-        // distance and leftmost point.
+        // With one player down the camera frames only the survivor: no gap, and its x as the
+        // leftmost point.
         if (dead == 0)
         {
             distance = (player1.transform.position.x - player2.transform.position.x);
@@ -41,13 +41,13 @@ public class GameScript : MonoBehaviour {
         }
         else if (dead == 1)
         {
-            distance = player2.transform.position.x;
-            closest = distance;
+            distance = 0;
+            closest = player2.transform.position.x;
         }
         else
         {
-            distance = player1.transform.position.x;
-            closest= distance;
+            distance = 0;
+            closest= player1.transform.position.x;
         }
         float f = Mathf.Abs(distance);
         // Half-height needed to fit the gap plus a 5-unit margin across the screen width. Example:

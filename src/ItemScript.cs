@@ -56,6 +56,7 @@ public abstract class ItemScript : MonoBehaviour {
     public virtual void setOwner(int id)
     {
         owner = id;
+        CancelInvoke("looseFocus");
         // Kinematic while held so physics does not pull the item out of the hand.
         GetComponent<Rigidbody2D>().isKinematic = true;
     }

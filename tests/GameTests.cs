@@ -211,6 +211,9 @@ public class GameTests
         Host.Play("30");
         Assert.Equal(0.35f, club.transform.position.y, 3);
         Assert.Equal(0, club.getOwner());
+        Host.Play("Take_1");
+        Host.Play("20");
+        Assert.Equal(1, club.getOwner());
 
         // Past the end of the floor nothing stops the fall, and the owner goes after 1 s.
         club = Take(0, 2);
@@ -241,7 +244,7 @@ public class GameTests
         Assert.Equal(0, cup.getOwner());
         Host.Play("100");
         Assert.False(blue.activeSelf);
-        Assert.Equal(red.transform.position.x * 1.5f, Camera.main.transform.position.x, 1);
+        Assert.Equal(red.transform.position.x, Camera.main.transform.position.x, 1);
         Host.Play("50");
         Assert.True(blue.activeSelf);
         Assert.Equal(new Vector3(red.transform.position.x + 15, 0, 0), blue.transform.position);

@@ -78,7 +78,10 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         /// <summary>Calls the named method, found as messages are, once the delay has passed.</summary>
-        public void Invoke(string methodName, float time) => Engine.Later(this, time, () => Engine.Send(this, methodName));
+        public void Invoke(string methodName, float time) => Engine.Later(this, time, () => Engine.Send(this, methodName), methodName);
+
+        /// <summary>Drops the pending Invokes of the named method.</summary>
+        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
 
         /// <summary>Runs the routine up to its first yield, and the rest as its waits run out.</summary>
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
