@@ -49,24 +49,24 @@ public class GameScript : MonoBehaviour {
             distance = 0;
             closest= player1.transform.position.x;
         }
-        float f = Mathf.Abs(distance);
+        float gap = Mathf.Abs(distance);
         // Half-height needed to fit the gap plus a 5-unit margin across the screen width. Example:
         // gap 15 on 1920x1080 gives (20/1920)*1080/2 = 5.6.
-        float campos = (f + 5) / Screen.width * Screen.height / 2;
+        float cameraSize = (gap + 5) / Screen.width * Screen.height / 2;
         // Floor of 4 stops the camera zooming in too far when players stand close.
-        if (campos < 4)
+        if (cameraSize < 4)
         {
-            campos = 4;
+            cameraSize = 4;
         }
-        if (Camera.main.orthographicSize != campos)
+        if (Camera.main.orthographicSize != cameraSize)
         {
             // Eases toward the target size at rate 2 per second instead of snapping.
-            Camera.main.orthographicSize = Camera.main.orthographicSize- (Camera.main.orthographicSize - campos) * Time.deltaTime * 2;
+            Camera.main.orthographicSize = Camera.main.orthographicSize- (Camera.main.orthographicSize - cameraSize) * Time.deltaTime * 2;
         }
 
         // Centres on the midpoint between the players; z stays at -4 so the scene remains in front
         // of the camera.
-        Vector3 newCameraPosition = new Vector3(closest + f / 2, GetComponent<Camera>().transform.position.y, -4);
+        Vector3 newCameraPosition = new Vector3(closest + gap / 2, GetComponent<Camera>().transform.position.y, -4);
         if (Camera.main.transform.position != newCameraPosition)
         {
             Camera.main.transform.position = Camera.main.transform.position - (Camera.main.transform.position - newCameraPosition) * Time.deltaTime * 3;
