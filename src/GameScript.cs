@@ -81,21 +81,21 @@ public class GameScript : MonoBehaviour {
         StartCoroutine (ActivateRoutine (3f, ob));
     }
 
-    private IEnumerator ActivateRoutine(float time, GameObject gameObject) 
+    private IEnumerator ActivateRoutine(float time, GameObject playerObject) 
     {
         yield return new WaitForSeconds (time);
-        if (gameObject.Equals (player1)) 
+        if (playerObject.Equals (player1)) 
         {
             // Respawns 15 units behind the rival, on the side the player starts from.
-            gameObject.transform.position = new Vector3(player2.transform.position.x - 15, 0, 0);
+            playerObject.transform.position = new Vector3(player2.transform.position.x - 15, 0, 0);
             player1.GetComponent<PlayerVisuals>().randomizeColors(1);
         } 
         else 
         {
-            gameObject.transform.position = new Vector3(player1.transform.position.x + 15, 0, 0);
+            playerObject.transform.position = new Vector3(player1.transform.position.x + 15, 0, 0);
             player2.GetComponent<PlayerVisuals>().randomizeColors(2);
         }
-        gameObject.SetActive (true);
+        playerObject.SetActive (true);
         dead = 0;
     }
 }
